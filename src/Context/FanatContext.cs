@@ -1,5 +1,6 @@
 using System.Data.Entity;
 using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Fanat.Web.Context
 {

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Fanat.Web.MvcApplication" Language="C#" %>
