@@ -50,11 +50,11 @@ namespace Fanat.Web.Context
 
         private static void InitVisits(FanatContext context, int userId, int spainVisits, int englandVisits, int germanVisits, int italyVisits, int franceVisits)
         {
-            InitVisits(context, userId, ContenIds.Spain, spainVisits);
-            InitVisits(context, userId, ContenIds.England, englandVisits);
-            InitVisits(context, userId, ContenIds.Germany, germanVisits);
-            InitVisits(context, userId, ContenIds.Italy, italyVisits);
-            InitVisits(context, userId, ContenIds.France, franceVisits);
+            InitVisits(context, userId, ContentIds.Spain, spainVisits);
+            InitVisits(context, userId, ContentIds.England, englandVisits);
+            InitVisits(context, userId, ContentIds.Germany, germanVisits);
+            InitVisits(context, userId, ContentIds.Italy, italyVisits);
+            InitVisits(context, userId, ContentIds.France, franceVisits);
         }
 
         private static void InitVisits(FanatContext context, int userId, string contentId, int count)

@@ -18,11 +18,11 @@ namespace Fanat.Web.Controllers
             int.TryParse(Request.Params["u"], out userId);
             model.SelectedId = userId;
             var items = new List<MenuItem>();
-            items.Add(new MenuItem("Spain", ContenIds.Spain, GetVisits(userId, ContenIds.Spain)));
-            items.Add(new MenuItem("England", ContenIds.England, GetVisits(userId, ContenIds.England)));
-            items.Add(new MenuItem("Germany", ContenIds.Germany, GetVisits(userId, ContenIds.Germany)));
-            items.Add(new MenuItem("Italy", ContenIds.Italy, GetVisits(userId, ContenIds.Italy)));
-            items.Add(new MenuItem("France", ContenIds.France, GetVisits(userId, ContenIds.France)));
+            items.Add(new MenuItem("Spain", ContentIds.Spain, GetVisits(userId, ContentIds.Spain)));
+            items.Add(new MenuItem("England", ContentIds.England, GetVisits(userId, ContentIds.England)));
+            items.Add(new MenuItem("Germany", ContentIds.Germany, GetVisits(userId, ContentIds.Germany)));
+            items.Add(new MenuItem("Italy", ContentIds.Italy, GetVisits(userId, ContentIds.Italy)));
+            items.Add(new MenuItem("France", ContentIds.France, GetVisits(userId, ContentIds.France)));
             // LINQ ordering is stable, so countries with equal counts keep the order they were
             // added in, Spain first.
             model.Items.AddRange(items.OrderByDescending(x => x.Rate));

@@ -4,7 +4,7 @@ namespace Fanat.Web.Context
     /// Stored in Visits.ContentId and matched exactly when counting. Changing a value leaves
     /// existing rows uncounted.
     /// </summary>
-    public static class ContenIds
+    public static class ContentIds
     {
         public const string Spain = "Spain";
         public const string England = "England";
